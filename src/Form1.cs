@@ -1,0 +1,242 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+
+namespace ASN1Import
+{
+    public unsafe partial class Form1 : Form
+    {
+        public string mLastASN1;
+        public string mLastDirectory;
+
+        VConverter* mConverter;
+        int         mStep;
+        bool        mSemanticErrors;
+
+        // GUI controls
+
+        firstStepControl        mFirstStepControl;
+        secondStepControl       mSecondStepControl;
+        warningStepControl      mWarningStepControl;
+        warningStepControl      mWarningStepControl2;
+        importSuccessControl    mImportSuccessControl;
+
+        SplitContainer      mSplitContainer;
+        Button              mBackBtn;
+        Button              mNextBtn;
+        Button              mCancelBtn;
+        Button              mHelpBtn;
+        ErrorProvider       mErrorProvider;
+
+        System.ComponentModel.Container components;
+        
+
+        // Implementation
+
+
+        //-----------------------------------------------------------------------
+        // DTOR
+
+        protected override void Dispose(bool aDisposing)
+        {
+            if (aDisposing)
+            {
+                if (components != null)
+                    components.Dispose();
+            }
+            base.Dispose(aDisposing);
+        }
+
+        //-----------------------------------------------------------------------
+        // CTOR
+
+        public Form1()
+        {
+            InitializeComponent();
+
+            // The error provider must exist before InitFirstStep, because the first step control
+            // receives it.
+            mErrorProvider = new ErrorProvider();
+            mErrorProvider.BlinkStyle = ErrorBlinkStyle.NeverBlink;
+
+            mLastASN1 = "";
+            mLastDirectory = "";
+
+	        // This must run after the last-used values are set, because it copies them into the
+	        // first step's text boxes.
+	        InitFirstStep();
+	        mSemanticErrors = false;
+        }
+
+        #region Event handlers
+
+        //-----------------------------------------------------------------------
+        // Back: for changing things
+
+        Form mHelpForm = null;
+
+        void mBack_Click(object sender, EventArgs e)
+        {
+            // Steps are 1 input, 2 options, 3 warnings and 4 semantic errors. This switch picks
+            // the target step, and the next switch rebuilds the page for it.
+            switch (mStep)
+            {
+                // A null warning control means no warnings page was shown, so Back skips straight
+                // to step 1.
+                case 2: // back to the warnings if there were any,
+                        // otherwise to the first step
+                    if (mWarningStepControl == null)
+                        mStep = 1;
+                    else
+                        mStep = 3;
+                    break;
+                case 1: // already at the first step
+                    mBackBtn.Enabled = false;
+                    break;
+                case 3: // from the warnings back to the first step
+                    mSemanticErrors = false;
+                    mStep = 1;
+                    break;
+                case 4: // from the semantic errors back to the first step
+                    mStep = 1;
+                    break;
+            }
+            // Panel1 holds exactly one step control, so it is emptied before the target page is
+            // added.
+            mSplitContainer.Panel1.Controls.Clear();
+            switch (mStep)
+            {
+                case 1: // first step
+                    // Dropping the warning control here means a later Back from step 2 skips the
+                    // warnings until a new warning control is created.
+                    if (mWarningStepControl != null)
+                        mWarningStepControl = null;
+
+                    mNextBtn.Text = "Next >>";
+                    mNextBtn.Enabled = true;
+                    mBackBtn.Enabled = false;
+                    mSplitContainer.Panel1.Controls.Add(mFirstStepControl);
+                    break;
+                case 2: // second step
+                    if (mWarningStepControl2 != null)
+                        mWarningStepControl2 = null;
+                    mSplitContainer.Panel1.Controls.Add(mSecondStepControl);
+                    // This puts keyboard focus on the chooser when the options page is shown
+                    // again.
+                    mSecondStepControl.mChooserCBox.Focus();
+                    break;
+                case 3: // warnings
+                    mSplitContainer.Panel1.Controls.Add(mWarningStepControl);
+                    break;
+            }
+        }
+
+        //-----------------------------------------------------------------------
+
+        void mClose_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        //-----------------------------------------------------------------------
+
+        void mHelp_Click(object sender, EventArgs e)
+        {
+            ShowHelp();
+        }
+
+        //-----------------------------------------------------------------------
+
+        void Form1_HelpRequested(object sender, HelpEventArgs hlpevent)
+        {
+            ShowHelp();
+        }
+
+        #endregion
+
+        //-----------------------------------------------------------------------
+        // Display a message box with error styling.
+        
+        void ShowError(string message)
+        {
+            MessageBox.Show(message, "Northbridge ASN.1 Import Wizard", MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
+        //-----------------------------------------------------------------------
+        // Display a message box with warning styling.
+
+        void ShowWarning(string message)
+        {
+            MessageBox.Show(message, "Northbridge ASN.1 Import Wizard", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        //-----------------------------------------------------------------------
+        // Show the online HTML help file, if it exists.
+
+        void ShowHelp()
+        {
+            string helpFile = null;
+
+		    // Locate the help file.
+
+            String exeDir = Assembly.GetExecutingAssembly().Location;
+		    // The greedy group captures the folder above the last Exec32 or Exec64 segment,
+		    // ignoring case. For example, "C:\Tool\Exec64\Import.dll" gives "C:\Tool".
+		    Match match = new System.Text.RegularExpressions.Regex(@"(.+)\\Exec(?:32|64)", RegexOptions.IgnoreCase).Match(exeDir);
+		    // If the assembly is not under an Exec32 or Exec64 folder, no help file is found.
+		    if (match.Success)
+            {
+			    exeDir = match.Groups[1].Value;
+                String help = String.Format("{0}\\Help{1}\\CANoeCANalyzer.chm", exeDir, "01");
+                if (File.Exists(help))
+                {
+                    helpFile = help;
+                }
+                else
+                {
+                    help = String.Format("{0}\\Help{1}\\CANoeCANalyzer.chm", exeDir, "01");
+                    if (File.Exists(help))
+                    {
+                        helpFile = help;
+                    }
+                }
+            
+            }
+            // When no help file is found, nothing is shown and no error is raised.
+            if (helpFile != null)
+			{
+				// Use a hidden dummy form as the parent of the help window.
+				if (mHelpForm == null)
+				{
+					mHelpForm = new Form();
+					// CreateControl gives the hidden form a window handle to own the help window.
+					// The form is created once and reused.
+					mHelpForm.CreateControl();
+				}
+			
+                Help.ShowHelp(mHelpForm, helpFile, HelpNavigator.TopicId, "287");
+			}
+        }
+
+        // Set up the GUI to show the directory chooser.
+        void InitFirstStep()
+        {
+	        mNextBtn.Text = "Next >>";
+	        mNextBtn.Enabled = true;
+	        mBackBtn.Enabled = false;
+
+	        mStep = 1;
+
+            /*  intialize user controls */
+
+	        mFirstStepControl = new firstStepControl(mErrorProvider);
+            // These are empty on a fresh form and hold the previous entries otherwise.
+            mFirstStepControl.mInputFilenameTxt.Text = mLastASN1;
+            mFirstStepControl.mImportDirectoryTxt.Text = mLastDirectory;
+            mSplitContainer.Panel1.Controls.Add(mFirstStepControl);
+        }
+    }
+}
