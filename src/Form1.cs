@@ -12,7 +12,7 @@ namespace ASN1Import
         public string mLastASN1;
         public string mLastDirectory;
 
-        VConverter* mConverter;
+        VConverter  mConverter;
         int         mStep;
         bool        mSemanticErrors;
 
@@ -135,6 +135,39 @@ namespace ASN1Import
         }
 
         //-----------------------------------------------------------------------
+        // Next: on to the following step
+
+        void mNext_Click(object sender, EventArgs e)
+        {
+            string message;
+            switch (mStep)
+            {
+                case 1: // read the specification
+                    message = CheckFirstStep();
+                    if (message != null)
+                        ShowWarning(message);
+                    else if ((message = ParseSpecification()) != null)
+                        ShowError(message);
+                    break;
+                case 3: // from the warnings to the semantic errors if there are any,
+                        // otherwise to the second step
+                    if (mSemanticErrors)
+                        ShowStep(4, mWarningStepControl2);
+                    else
+                        ShowSecondStep();
+                    break;
+                case 2: // import
+                    message = Import();
+                    if (message != null)
+                        ShowError(message);
+                    break;
+                case 5: // success: a new import
+                    InitFirstStep();
+                    break;
+            }
+        }
+
+        //-----------------------------------------------------------------------
 
         void mClose_Click(object sender, EventArgs e)
         {
@@ -221,6 +254,85 @@ namespace ASN1Import
 			}
         }
 
+        //-----------------------------------------------------------------------
+        // The warning to show when the first step lacks its file or directory, else null.
+
+        string CheckFirstStep()
+        {
+            if (!File.Exists(mFirstStepControl.mInputFilenameTxt.Text))
+                return "Please choose an existing ASN.1 specification.";
+            if (!Directory.Exists(mFirstStepControl.mImportDirectoryTxt.Text))
+                return "Please choose an existing import directory.";
+            return null;
+        }
+
+        //-----------------------------------------------------------------------
+        // Parses the specification and goes to the step that its findings lead to; gives the
+        // syntax errors to show, else null.
+
+        string ParseSpecification()
+        {
+            mLastASN1 = mFirstStepControl.mInputFilenameTxt.Text;
+            mLastDirectory = mFirstStepControl.mImportDirectoryTxt.Text;
+            mConverter = new VConverter(mLastASN1);
+            if (mConverter.mSyntaxErrors.Count > 0)
+                return "The ASN.1 specification has syntax errors:\n" + String.Join("\n", mConverter.mSyntaxErrors);
+
+            mSemanticErrors = mConverter.mSemanticErrors.Count > 0;
+            mWarningStepControl = mConverter.mWarnings.Count > 0 ? new warningStepControl("Warnings:", mConverter.mWarnings) : null;
+            mWarningStepControl2 = mSemanticErrors ? new warningStepControl("Semantic errors (nothing can be generated):", mConverter.mSemanticErrors) : null;
+            if (mWarningStepControl != null)
+                ShowStep(3, mWarningStepControl);
+            else if (mSemanticErrors)
+                ShowStep(4, mWarningStepControl2);
+            else
+                ShowSecondStep();
+            return null;
+        }
+
+        void ShowSecondStep()
+        {
+            mSecondStepControl = new secondStepControl(mConverter, mConverter.mTypeList, mErrorProvider);
+            ShowStep(2, mSecondStepControl);
+        }
+
+        //-----------------------------------------------------------------------
+        // Puts aPage alone into the panel as step aStep (5 is the success page).
+
+        void ShowStep(int aStep, Control aPage)
+        {
+            mStep = aStep;
+            mSplitContainer.Panel1.Controls.Clear();
+            mSplitContainer.Panel1.Controls.Add(aPage);
+            mBackBtn.Enabled = true;
+            mNextBtn.Enabled = aStep != 4;
+        }
+
+        //-----------------------------------------------------------------------
+        // Generates the database for the chosen type with the first step's options and shows the
+        // success page; gives the message to show on failure, else null.
+
+        string Import()
+        {
+            secondStepControl.VTypeListItem item = mSecondStepControl.mChooserCBox.SelectedItem as secondStepControl.VTypeListItem;
+            if (item == null)
+                return "Please choose the data type of the protocol data.";
+            firstStepControl first = mFirstStepControl;
+            // wsmp's entries are listed in the order of their numbers
+            string multiplexer1 = first.mProtocolCbox.Text == "wsmp" ? first.mMultiplexer1CBox.SelectedIndex.ToString() : first.mMultiplexer1CBox.Text;
+            string message = mConverter.Generate(mLastDirectory, item.mKey, first.mEncodingCBox.Text, first.mProtocolCbox.Text,
+                first.mMultiplexer1CBox.Enabled ? multiplexer1 : null, first.mMultiplexer2Txt.Enabled ? first.mMultiplexer2Txt.Text : null);
+            if (message != null)
+                return message;
+
+            mImportSuccessControl = new importSuccessControl();
+            mImportSuccessControl.Configure(mLastDirectory);
+            ShowStep(5, mImportSuccessControl);
+            mBackBtn.Enabled = false;
+            mNextBtn.Text = "New Import";
+            return null;
+        }
+
         // Set up the GUI to show the directory chooser.
         void InitFirstStep()
         {
@@ -236,6 +348,7 @@ namespace ASN1Import
             // These are empty on a fresh form and hold the previous entries otherwise.
             mFirstStepControl.mInputFilenameTxt.Text = mLastASN1;
             mFirstStepControl.mImportDirectoryTxt.Text = mLastDirectory;
+            mSplitContainer.Panel1.Controls.Clear();
             mSplitContainer.Panel1.Controls.Add(mFirstStepControl);
         }
     }

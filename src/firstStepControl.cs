@@ -37,6 +37,21 @@ namespace ASN1Import
         private IContainer mComponents;
         private Dictionary<string, System.Tuple<string, string>> mProtocolMultiplexer;
 
+        //-----------------------------------------------------------------------
+        // CTOR: each underlying protocol with the names of its first and second multiplexer
+        // value; "" where the protocol leaves that value unused.
+
+        public firstStepControl(ErrorProvider aErrorProvider)
+        {
+            InitializeComponent();
+            mErrorProvider = aErrorProvider;
+            mProtocolMultiplexer = new Dictionary<string, Tuple<string, string>>();
+            mProtocolMultiplexer.Add("wsmp", Tuple.Create("Message ID", "PSID"));
+            mProtocolMultiplexer.Add("udp", Tuple.Create("Source Port", "Destination Port"));
+            mProtocolMultiplexer.Add("ethernet", Tuple.Create("EtherType", ""));
+            mProtocolCbox.Items.AddRange(mProtocolMultiplexer.Keys.ToArray());
+        }
+
         // This method is invoked from standard Dispose function
         private void deletecomponents()
         {
@@ -138,6 +153,7 @@ namespace ASN1Import
             this.mMultiplexer2Txt.Size = new System.Drawing.Size(185, 20);
             this.mMultiplexer2Txt.TabIndex = 7;
             this.mMultiplexer2Txt.Text = "*";
+            this.mMultiplexer2Txt.Validating += new System.ComponentModel.CancelEventHandler(this.mMultiplexer2Val_Validating);
             // 
             // mMultiplexer2Lbl
             // 

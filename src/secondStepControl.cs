@@ -5,8 +5,8 @@ namespace ASN1Import
 {
     unsafe public partial class secondStepControl : System.Windows.Forms.UserControl
     {
-		private unsafe VConverter* mConverter;
-		public unsafe std.io* mTypeList;
+		private unsafe VConverter mConverter;
+		public unsafe std.io mTypeList;
 		private System.Windows.Forms.Label mChooserLbl1;
 		private System.Windows.Forms.Label mChooserLbl2;
 		public System.Windows.Forms.ComboBox mChooserCBox;
@@ -17,6 +17,37 @@ namespace ASN1Import
 		private System.Windows.Forms.ErrorProvider mErrorProvider;
 
         private System.ComponentModel.Container components = null;
+
+		//-----------------------------------------------------------------------
+		// CTOR
+
+		public secondStepControl(VConverter aConverter, std.io aTypeList, System.Windows.Forms.ErrorProvider aErrorProvider)
+		{
+			InitializeComponent();
+			mConverter = aConverter;
+			mTypeList = aTypeList;
+			mErrorProvider = aErrorProvider;
+			mChooserCBoxRefresh();
+		}
+
+		// Lists the types, only the complex ones while the box is ticked, and selects the first.
+		private void mChooserCBoxRefresh()
+		{
+			mChooserCBox.Items.Clear();
+			foreach (std.io.item type in mTypeList)
+				if (type.mComplex || !mChooserChkBox.Checked)
+					mChooserCBox.Items.Add(new VTypeListItem(type.mModule, type.mName, type.mKey));
+			if (mChooserCBox.Items.Count > 0)
+				mChooserCBox.SelectedIndex = 0;
+			mProtocolDesignatorRefresh();
+		}
+
+		// This method is invoked from standard Dispose function
+		private void deletecomponents()
+		{
+			if (components != null)
+				components.Dispose();
+		}
 
         private void InitializeComponent()
         {
