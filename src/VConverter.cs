@@ -79,8 +79,11 @@ namespace ASN1Import
                     ParseModule();
             }
             catch (VSyntaxError e) { mSyntaxErrors.Add(e.Message); return; }
-            catch (IOException e) { mSyntaxErrors.Add("Line 0: the file can't be read: " + e.Message); return; }
-            catch (UnauthorizedAccessException e) { mSyntaxErrors.Add("Line 0: the file can't be read: " + e.Message); return; }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+            {
+                mSyntaxErrors.Add("Line 0: the file can't be read: " + e.Message);
+                return;
+            }
 
             foreach (VToken source in mImportSources)
                 if (!mModules.Any(m => m.mName == source.mText))
@@ -117,8 +120,10 @@ namespace ASN1Import
                 new XDocument(new XElement("ASNV_Configuration", protocol)).Save(path);
                 return null;
             }
-            catch (IOException e) { return "The database " + path + " can't be written: " + e.Message; }
-            catch (UnauthorizedAccessException e) { return "The database " + path + " can't be written: " + e.Message; }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+            {
+                return "The database " + path + " can't be written: " + e.Message;
+            }
         }
 
         //-----------------------------------------------------------------------
@@ -357,8 +362,8 @@ namespace ASN1Import
                 string symbol = Next();
                 if (symbol == "FROM")
                 {
-                    mImportSources.Add(mTokens[Math.Min(mPos, mTokens.Count - 1)]);
                     string from = Next();
+                    mImportSources.Add(mTokens[mPos - 1]);
                     foreach (string s in symbols)
                         aModule.mImports[s] = from;
                     symbols.Clear();
@@ -463,10 +468,11 @@ namespace ASN1Import
                             SkipItem();
                         break;
                     }
-                    mPos--;
                     if (!IsTypeReference(keyword))
+                    {
+                        mPos--;
                         throw Unexpected("a type");
-                    mPos++;
+                    }
                     if (Peek() == "." && Peek(1).StartsWith("&"))
                     {
                         // a field of an information object class, not checked
