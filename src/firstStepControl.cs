@@ -36,6 +36,7 @@ namespace ASN1Import
 
         private IContainer mComponents;
         private Dictionary<string, System.Tuple<string, string>> mProtocolMultiplexer;
+        private string mShownProtocol; // the protocol whose multiplexer fields are shown
 
         //-----------------------------------------------------------------------
         // CTOR: each underlying protocol with the names of its first and second multiplexer
@@ -318,11 +319,13 @@ namespace ASN1Import
         }
 
         /// <summary>
-        /// Leaving the protocol box refreshes too, in addition to the selection change.
+        /// Leaving the protocol box refreshes too, in addition to the selection change, but only
+        /// for another protocol, so that the values entered are kept.
         /// </summary>
         private void mProtocolCbox_Leave_1(object sender, EventArgs e)
         {
-            this.firstStepControl_RefreshMultiplexerNames();
+            if (!mProtocolCbox.Text.Equals(mShownProtocol))
+                this.firstStepControl_RefreshMultiplexerNames();
         }
 
 
@@ -386,6 +389,7 @@ namespace ASN1Import
 
         private void firstStepControl_RefreshMultiplexerNames()
         {
+            mShownProtocol = mProtocolCbox.Text;
             if (!mProtocolCbox.Text.Equals(""))
             {
                 // The protocol text must be a key of mProtocolMultiplexer; a name missing from the
@@ -424,8 +428,9 @@ namespace ASN1Import
                 }
                 else
                 {
-                    // Simple style lets the user type any value; the DataSource set for "wsmp"
-                    // stays bound unless cleared.
+                    // Simple style lets the user type any value; the pick list set for "wsmp" is
+                    // unbound first.
+                    mMultiplexer1CBox.DataSource = null;
                     mMultiplexer1CBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.Simple;
                     mMultiplexer1CBox.Text = "*";
                 }

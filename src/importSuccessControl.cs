@@ -21,8 +21,8 @@ namespace ASN1Import
         private void OpenFolderForPath(string dirName)
         {
             // The path is quoted so that explorer receives a folder containing spaces as a single
-            // argument.
-            System.Diagnostics.Process.Start("explorer.exe", "\"" + dirName + "\"");
+            // argument. The process object is released at once; explorer runs on.
+            System.Diagnostics.Process.Start("explorer.exe", "\"" + dirName + "\"")?.Dispose();
         }
 
         private void btnOpenCAPLDir_Click(object sender, System.EventArgs e)

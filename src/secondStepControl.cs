@@ -155,9 +155,9 @@ namespace ASN1Import
 		private void mProtocolDesignatorRefresh()
 		{
 			string datatype;
-			// An empty type list yields an empty designator. A selected index of -1 with items
-			// present would throw here.
-			if (mChooserCBox.Items.Count > 0)
+			// No selection (an empty type list, or typed text that matches no type) yields an
+			// empty designator.
+			if (mChooserCBox.SelectedIndex >= 0)
 			{
 				// Every item in the chooser is expected to be a VTypeListItem; another type makes
 				// this cast throw.

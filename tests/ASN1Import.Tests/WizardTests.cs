@@ -184,6 +184,8 @@ namespace ASN1Import.Tests
             Assert.Equal(new[] { "Demo.Message", "Demo.Body", "Demo.MsgId" }, chooser.Items.Cast<object>().Select(i => i.ToString()));
             chooser.SelectedIndex = 2;
             Assert.Equal("MsgId", Find<TextBox>("mProtocolDesignator").Text);
+            chooser.SelectedIndex = -1; // as when typed text matches no type
+            Assert.Equal("", Find<TextBox>("mProtocolDesignator").Text);
         }
 
         [Fact]
