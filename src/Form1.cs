@@ -1,13 +1,12 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace ASN1Import
 {
-    public unsafe partial class Form1 : Form
+    public partial class Form1 : Form
     {
         public string mLastASN1;
         public string mLastDirectory;

@@ -9,7 +9,7 @@ using std;
 
 namespace ASN1Import
 {
-    unsafe public class firstStepControl : UserControl
+    public class firstStepControl : UserControl
     {
         private GroupBox mInputGrp;
         private Label mInputFilenameLbl;

@@ -3,10 +3,10 @@ using std;
 
 namespace ASN1Import
 {
-    unsafe public partial class secondStepControl : System.Windows.Forms.UserControl
+    public partial class secondStepControl : System.Windows.Forms.UserControl
     {
-		private unsafe VConverter mConverter;
-		public unsafe std.io mTypeList;
+		private VConverter mConverter;
+		public std.io mTypeList;
 		private System.Windows.Forms.Label mChooserLbl1;
 		private System.Windows.Forms.Label mChooserLbl2;
 		public System.Windows.Forms.ComboBox mChooserCBox;
