@@ -15,7 +15,7 @@ namespace ASN1Import
         public List<string> mSyntaxErrors = new List<string>();
         public List<string> mSemanticErrors = new List<string>();
         public List<string> mWarnings = new List<string>();
-        public std.io       mTypeList = new std.io();
+        public VTypeList    mTypeList = new VTypeList();
 
         string          mFilename;
         List<VToken>    mTokens = new List<VToken>();
@@ -96,7 +96,7 @@ namespace ASN1Import
                         mSemanticErrors.Add("Line " + reference.mLine + ": type '" + reference.mRefName + "' is not defined");
                 }
             foreach (VType type in mTypes)
-                mTypeList.Add(new std.io.item { mModule = type.mModule.mName, mName = type.mName, mComplex = IsComplex(type, 0), mKey = mTypeList.Count });
+                mTypeList.Add(new VTypeList.Entry { mModule = type.mModule.mName, mName = type.mName, mComplex = IsComplex(type, 0), mKey = mTypeList.Count });
         }
 
         //-----------------------------------------------------------------------
@@ -105,7 +105,7 @@ namespace ASN1Import
 
         public string Generate(string aDirectory, int aKey, string aEncoding, string aProtocol, string aMultiplexer1, string aMultiplexer2)
         {
-            std.io.item type = mTypeList[aKey];
+            VTypeList.Entry type = mTypeList[aKey];
             XElement protocol = new XElement("Protocol",
                 new XAttribute("designator", type.mName),
                 new XAttribute("module", type.mModule),

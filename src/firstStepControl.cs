@@ -5,8 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 
-using std;
-
 namespace ASN1Import
 {
     public class firstStepControl : UserControl

@@ -1,12 +1,11 @@
 using System;
-using std;
 
 namespace ASN1Import
 {
     public partial class secondStepControl : System.Windows.Forms.UserControl
     {
 		private VConverter mConverter;
-		public std.io mTypeList;
+		public VTypeList mTypeList;
 		private System.Windows.Forms.Label mChooserLbl1;
 		private System.Windows.Forms.Label mChooserLbl2;
 		public System.Windows.Forms.ComboBox mChooserCBox;
@@ -21,7 +20,7 @@ namespace ASN1Import
 		//-----------------------------------------------------------------------
 		// CTOR
 
-		public secondStepControl(VConverter aConverter, std.io aTypeList, System.Windows.Forms.ErrorProvider aErrorProvider)
+		public secondStepControl(VConverter aConverter, VTypeList aTypeList, System.Windows.Forms.ErrorProvider aErrorProvider)
 		{
 			InitializeComponent();
 			mConverter = aConverter;
@@ -34,7 +33,7 @@ namespace ASN1Import
 		private void mChooserCBoxRefresh()
 		{
 			mChooserCBox.Items.Clear();
-			foreach (std.io.item type in mTypeList)
+			foreach (VTypeList.Entry type in mTypeList)
 				if (type.mComplex || !mChooserChkBox.Checked)
 					mChooserCBox.Items.Add(new VTypeListItem(type.mModule, type.mName, type.mKey));
 			if (mChooserCBox.Items.Count > 0)

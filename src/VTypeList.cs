@@ -1,13 +1,13 @@
 using System.Collections.Generic;
 
-namespace std
+namespace ASN1Import
 {
     //-----------------------------------------------------------------------
     // The type assignments that the converter found, in file order; an entry's key is its index.
 
-    public class io : List<io.item>
+    public class VTypeList : List<VTypeList.Entry>
     {
-        public class item
+        public class Entry
         {
             public string mModule;
             public string mName;
