@@ -56,8 +56,7 @@ namespace ASN1Import
         {
             
             // dispose all components
-            var __cid1 = mComponents;
-            if (__cid1 != null) { __cid1.Dispose(); }
+            if (mComponents != null) { mComponents.Dispose(); }
             
         }
 
@@ -293,7 +292,7 @@ namespace ASN1Import
             this.mInputFilenameBtn.TabIndex = 2;
             this.mInputFilenameBtn.Text = "...";
             this.mInputFilenameBtn.UseVisualStyleBackColor = true;
-            this.mInputFilenameBtn.Click += new System.EventHandler(this.mOpenFileDialog1_Click);
+            this.mInputFilenameBtn.Click += new System.EventHandler(this.OpenInputFilename_Click);
             // 
             // mInputFilenameDlg
             // 
@@ -473,7 +472,7 @@ namespace ASN1Import
             mMultiplexer2Lbl.Text = "2. Multiplexer-Wert des Protokolls";
         }
 
-        private void mOpenFileDialog1_Click(object sender, EventArgs e)
+        private void OpenInputFilename_Click(object sender, EventArgs e)
         {
             if (mInputFilenameDlg.ShowDialog() == DialogResult.OK)
             {
@@ -481,12 +480,12 @@ namespace ASN1Import
                 // set same directory as import directory if of the textbox is empty
                 if (mImportDirectoryTxt.Text.Length == 0)
                 {
-                    var directoryForEmptyFilter = System.IO.Path.GetDirectoryName(mInputFilenameTxt.Text);
+                    var inputDirectory = System.IO.Path.GetDirectoryName(mInputFilenameTxt.Text);
                     // GetDirectoryName gives null or empty for a root path or a bare name; the
                     // folder is then left unset.
-                    if (!(string.IsNullOrEmpty(directoryForEmptyFilter)))
+                    if (!(string.IsNullOrEmpty(inputDirectory)))
                     {
-                        mImportDirectoryTxt.Text = directoryForEmptyFilter;
+                        mImportDirectoryTxt.Text = inputDirectory;
                     }
                 }
             }
@@ -517,10 +516,10 @@ namespace ASN1Import
             if (mImportDirectoryTxt.Text.Length == 0 && mInputFilenameTxt.Text.Length > 0)
             {
                 // set same directory as the input filename if of the textbox is empty
-                var directoryForEmptyFilter = System.IO.Path.GetDirectoryName(mInputFilenameTxt.Text);
-                if (!(string.IsNullOrEmpty(directoryForEmptyFilter)))
+                var inputDirectory = System.IO.Path.GetDirectoryName(mInputFilenameTxt.Text);
+                if (!(string.IsNullOrEmpty(inputDirectory)))
                 {
-                    mImportDirectoryTxt.Text = directoryForEmptyFilter;
+                    mImportDirectoryTxt.Text = inputDirectory;
                 }
             }
         }

@@ -59,7 +59,7 @@ namespace ASN1Import
             this.mOutputDirBtn.Size = new System.Drawing.Size(30, 23);
             this.mOutputDirBtn.TabIndex = 22;
             this.mOutputDirBtn.UseVisualStyleBackColor = true;
-            this.mOutputDirBtn.Click += new System.EventHandler(this.btnOpenCAPLDir_Click);
+            this.mOutputDirBtn.Click += new System.EventHandler(this.OpenOutputDirectory_Click);
             // 
             // mOutputDirTxt
             // 

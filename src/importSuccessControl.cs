@@ -25,10 +25,9 @@ namespace ASN1Import
             System.Diagnostics.Process.Start("explorer.exe", "\"" + dirName + "\"")?.Dispose();
         }
 
-        private void btnOpenCAPLDir_Click(object sender, System.EventArgs e)
+        private void OpenOutputDirectory_Click(object sender, System.EventArgs e)
         {
             OpenFolderForPath(mOutputDirTxt.Text);
-            return;
         }
     }
 }
