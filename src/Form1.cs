@@ -20,7 +20,7 @@ namespace ASN1Import
         firstStepControl        mFirstStepControl;
         secondStepControl       mSecondStepControl;
         warningStepControl      mWarningStepControl;
-        warningStepControl      mWarningStepControl2;
+        warningStepControl      mSemanticErrorsStepControl;
         importSuccessControl    mImportSuccessControl;
 
         SplitContainer      mSplitContainer;
@@ -120,8 +120,8 @@ namespace ASN1Import
                     mSplitContainer.Panel1.Controls.Add(mFirstStepControl);
                     break;
                 case 2: // second step
-                    if (mWarningStepControl2 != null)
-                        mWarningStepControl2 = null;
+                    if (mSemanticErrorsStepControl != null)
+                        mSemanticErrorsStepControl = null;
                     mSplitContainer.Panel1.Controls.Add(mSecondStepControl);
                     // This puts keyboard focus on the chooser when the options page is shown
                     // again.
@@ -151,7 +151,7 @@ namespace ASN1Import
                 case 3: // from the warnings to the semantic errors if there are any,
                         // otherwise to the second step
                     if (mSemanticErrors)
-                        ShowStep(4, mWarningStepControl2);
+                        ShowStep(4, mSemanticErrorsStepControl);
                     else
                         ShowSecondStep();
                     break;
@@ -279,11 +279,11 @@ namespace ASN1Import
 
             mSemanticErrors = mConverter.mSemanticErrors.Count > 0;
             mWarningStepControl = mConverter.mWarnings.Count > 0 ? new warningStepControl("Warnings:", mConverter.mWarnings) : null;
-            mWarningStepControl2 = mSemanticErrors ? new warningStepControl("Semantic errors (nothing can be generated):", mConverter.mSemanticErrors) : null;
+            mSemanticErrorsStepControl = mSemanticErrors ? new warningStepControl("Semantic errors (nothing can be generated):", mConverter.mSemanticErrors) : null;
             if (mWarningStepControl != null)
                 ShowStep(3, mWarningStepControl);
             else if (mSemanticErrors)
-                ShowStep(4, mWarningStepControl2);
+                ShowStep(4, mSemanticErrorsStepControl);
             else
                 ShowSecondStep();
             return null;
